@@ -39,7 +39,7 @@ class Lcu2071DataHandler : FeatureDataHandlerBase, IFileDataHandler
 
         Lcu2071ViewModelData viewModel = (Lcu2071ViewModelData)Data.Clone();
 
-        if (!allowLoadingConfiguration)
+        if (allowLoadingConfiguration)
         {
             viewModel.SuspendEvents();
 
