@@ -10,6 +10,7 @@ using Utility;
 using Xunit;
 using Plugin = FeatureLcu2071.FeatureLcu2071;
 using Lcu2071ViewModel = FeatureLcu2071.Lcu2071ViewModel;
+using Lcu2071ViewModelDefaults = FeatureLcu2071.Lcu2071ViewModelDefaults;
 
 public class Lcu2071Tests
 {
@@ -51,7 +52,7 @@ public class Lcu2071Tests
         Assert.Equal(new[] { "Red scene settings", "Purple scene settings", "Green scene settings", "Yellow scene settings" },
             model.Parameters.Values.Select(parameter => parameter.Label));
         Assert.Equal(0, model.YellowSceneSettings.Min);
-        Assert.Equal(0x12, model.YellowSceneSettings.Max);
+        Assert.Equal(0x0F, model.YellowSceneSettings.Max);
         Assert.True(model.IsValid);
     }
 
@@ -77,6 +78,12 @@ public class Lcu2071Tests
         Assert.Equal((0x643D, 0x76, true), (entry.MemoryBank, entry.Command, entry.Flag));
         Assert.Equal(new byte[] { 1 }, entry.Data);
         Assert.True(bus.IsLocked(node, FEATURE_MB));
+
+        var alwaysOn = Lcu2071ViewModelDefaults.SceneSettings.Single(setting => setting.Value == "Always ON").Key;
+        SetValues(alwaysOn, 9, 1, 8);
+        handler.WriteConfiguration();
+        handler.ReadConfiguration();
+        Assert.Equal(Values(model), Values(handler.TempModel));
     }
 
     [Fact]
@@ -159,10 +166,10 @@ public class Lcu2071Tests
         var changes = 0;
         model.ViewModelChanged += (sender, e) => changes++;
 
-        model.RedSceneSettings.Value = 0x12;
+        model.RedSceneSettings.Value = 0x0F;
         Assert.True(((IFileDataHandler)handler).IsDataValidForSaving());
 
-        model.RedSceneSettings.Value = 0x13;
+        model.RedSceneSettings.Value = 0x10;
         Assert.False(((IFileDataHandler)handler).IsDataValidForSaving());
         Assert.Equal(2, changes);
     }

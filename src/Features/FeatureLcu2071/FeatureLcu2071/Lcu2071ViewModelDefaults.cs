@@ -16,9 +16,9 @@ namespace FeatureLcu2071 {
             { 0x0D, @"Automatic on Sensor 1 locked OFF" },
             { 0x0E, @"Automatic on Sensor 2 with Override" },
             { 0x0F, @"Automatic on Sensor 2 locked ON" },
-            { 0x10, @"Automatic on Sensor 2 locked OFF" },
-            { 0x11, @"Time with Override" },
-            { 0x12, @"Always ON" },
+            { 0x04, @"Automatic on Sensor 2 locked OFF" },
+            { 0x05, @"Time with Override" },
+            { 0x06, @"Always ON" },
             { 0x07, @"Always OFF" }
         };
     }
