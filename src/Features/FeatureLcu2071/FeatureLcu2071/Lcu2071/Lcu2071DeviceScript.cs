@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using CommLayer;
 using CommLayerInterface;
@@ -45,10 +44,8 @@ class Lcu2071DeviceScript : Lcu2071Script
 
         WriteMemoryBank(FEATURE_MB, PBU_SETTINGS_START, data, node);
 
-        var cmd = PBU_2071_SETTINGS_CMD;
-        var param = Convert.ToByte(STORE_PBU_SETTINGS_PARAM);
-        byte[] commandEntryData = { Convert.ToByte(1) };
-        WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, cmd, commandEntryData, node, Convert.ToBoolean(param));
+        byte[] commandEntryData = { STORE_PBU_SETTINGS_PARAM };
+        WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, PBU_2071_SETTINGS_CMD, commandEntryData, node, true);
 
         LockMemoryBank(FEATURE_MB, node);
     }
