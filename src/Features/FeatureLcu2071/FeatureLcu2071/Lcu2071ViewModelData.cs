@@ -73,21 +73,21 @@ namespace FeatureLcu2071
         private void InitializeDataContainers() {
             this.HasEnabled = true;
 
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.RedSceneSettings]).Min =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.RedSceneSettings]).Max =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.RedSceneSettings]).Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
+            this.RedSceneSettings.Min = Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
+            this.RedSceneSettings.Max = Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
+            this.RedSceneSettings.Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
 
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.PurpleSceneSettings]).Min =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.PurpleSceneSettings]).Max =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.PurpleSceneSettings]).Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
+            this.PurpleSceneSettings.Min = Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
+            this.PurpleSceneSettings.Max = Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
+            this.PurpleSceneSettings.Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
 
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.GreenSceneSettings]).Min =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.GreenSceneSettings]).Max =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.GreenSceneSettings]).Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
+            this.GreenSceneSettings.Min = Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
+            this.GreenSceneSettings.Max = Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
+            this.GreenSceneSettings.Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
 
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.YellowSceneSettings]).Min =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.YellowSceneSettings]).Max =  Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
-            ((Parameter<byte>)Parameters[FeatureSet.Lcu2071.YellowSceneSettings]).Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
+            this.YellowSceneSettings.Min = Lcu2071ViewModelDefaults.SceneSettings.Keys.Min();
+            this.YellowSceneSettings.Max = Lcu2071ViewModelDefaults.SceneSettings.Keys.Max();
+            this.YellowSceneSettings.Value = Lcu2071ViewModelDefaults.SceneSettings.Keys.First();
         }
 
         }
